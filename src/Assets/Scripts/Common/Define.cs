@@ -12,6 +12,14 @@ public class Define : MonoBehaviour
 	/// バージョン
 	/// </summary>
 	public static string BUNDLE_VERSION = "1.0";
+	/// <summary>
+	/// プレイヤーの種類: 卵
+	/// </summary>
+	public static int PLAYER_TYPE_EGG = 0;
+	/// <summary>
+	/// プレイヤーの種類: かえったペンギン
+	/// </summary>
+	public static int PLAYER_TYPE_PENGUIN = 1;
 	//
 	//	ストアURL
 	//
