@@ -55,9 +55,6 @@ namespace UnityEngine {
 			components.Add(component);
 			return component;
 		}
-		public T GetComponent<T>() where T : class {
-			return components.OfType<T>().FirstOrDefault();
-		}
 		public static GameObject Find(string name) {
 			return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 		}
