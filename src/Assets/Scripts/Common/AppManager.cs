@@ -203,13 +203,13 @@ public class AppManager : MonoBehaviour {
 	public void ShowNewDialog(){
 		DialogManager.Instance.SetLabel(Define.NORMAL_DIALOG_SELECT_TEXT_1, Define.NORMAL_DIALOG_SELECT_TEXT_2, Define.NORMAL_DIALOG_SELECT_TEXT_3);
 		//ペンギンを育ててみよう
-		DialogManager.Instance.ShowSubmitDialog((isLangJa ? "あなたの" + Define.DEFAULA_PLAYE_NAME + "を育てましょう": "育成你的" + Define.DEFAULA_PLAYE_NAME + "吧"),
-            (isLangJa ? "育て方はとっても簡単です。\n四日に一度は餌をやり、一週間に一度は掃除しましょう。\n" + Define.DEFAULA_PLAYE_NAME + "は毎日少しずつ大きくなります。" : "育成" + Define.DEFAULA_PLAYE_NAME + "非常简单。\n每四天给" + Define.DEFAULA_PLAYE_NAME + "喂一次食，一周清洁一次即可。")
+		DialogManager.Instance.ShowSubmitDialog((isLangJa ? "あなたの" + Define.DEFAULT_PLAYER_NAME + "を育てましょう": "育成你的" + Define.DEFAULT_PLAYER_NAME + "吧"),
+            (isLangJa ? "育て方はとっても簡単です。\n四日に一度は餌をやり、一週間に一度は掃除しましょう。\n" + Define.DEFAULT_PLAYER_NAME + "は毎日少しずつ大きくなります。" : "育成" + Define.DEFAULT_PLAYER_NAME + "非常简单。\n每四天给" + Define.DEFAULT_PLAYER_NAME + "喂一次食，一周清洁一次即可。")
 			,delegate(bool result) {
 			//次はエサをやってみよう
 			DialogManager.Instance.SetLabel(Define.NORMAL_DIALOG_SELECT_TEXT_1, Define.NORMAL_DIALOG_SELECT_TEXT_2, Define.NORMAL_DIALOG_SELECT_TEXT_3);
-			DialogManager.Instance.ShowSubmitDialog((isLangJa ? "さっそく餌をあげてみましょう" : "首先，我们喂食给" + Define.DEFAULA_PLAYE_NAME + "吧") ,
-			(isLangJa ? Define.DEFAULA_PLAYE_NAME + "は少しおなかが減っているようです。\n満腹になるまで餌をあげましょう。" : Define.DEFAULA_PLAYE_NAME + "看起来没那么饿了。\n喂饱它吧。"),
+			DialogManager.Instance.ShowSubmitDialog((isLangJa ? "さっそく餌をあげてみましょう" : "首先，我们喂食给" + Define.DEFAULT_PLAYER_NAME + "吧") ,
+			(isLangJa ? Define.DEFAULT_PLAYER_NAME + "は少しおなかが減っているようです。\n満腹になるまで餌をあげましょう。" : Define.DEFAULT_PLAYER_NAME + "看起来没那么饿了。\n喂饱它吧。"),
 			delegate(bool nextresult) {
 				return;
 			});
@@ -281,7 +281,7 @@ public class AppManager : MonoBehaviour {
 		string peppyName = playerClass.GetPlayerName ();
 		//天国に召されてしまいましたダイアログを表示する
 		DialogManager.Instance.SetLabel(Define.NORMAL_DIALOG_SELECT_TEXT_1, Define.NORMAL_DIALOG_SELECT_TEXT_2, Define.NORMAL_DIALOG_SELECT_TEXT_3);
-		DialogManager.Instance.ShowSubmitDialog((isLangJa ? peppyName + "は死んでしまいました……。\n新しい" + Define.DEFAULA_PLAYE_NAME + "を育てましょう。" : "你的" + peppyName + "死掉了。\n我们再养一只吧。")
+		DialogManager.Instance.ShowSubmitDialog((isLangJa ? peppyName + "は死んでしまいました……。\n新しい" + Define.DEFAULT_PLAYER_NAME + "を育てましょう。" : "你的" + peppyName + "死掉了。\n我们再养一只吧。")
 		,delegate(bool result) {
 			//ダイアログ表示後はリセットをかける
 			state = STATE.RESET;
@@ -330,7 +330,7 @@ public class AppManager : MonoBehaviour {
 	private void _showPoolLvUpDialog(){
 		DialogManager.Instance.SetLabel(Define.NORMAL_DIALOG_SELECT_TEXT_1, Define.NORMAL_DIALOG_SELECT_TEXT_2, Define.NORMAL_DIALOG_SELECT_TEXT_3);
 		DialogManager.Instance.ShowSelectDialog((isLangJa ? "もう少し広い場所に移動しますか？" : "你想要移动到更宽敞一些的地方去吗？"),
-           isLangJa ? "（移動すると、" + Define.DEFAULA_PLAYE_NAME + "が今までより小さく見えます）" : "(*" + Define.DEFAULA_PLAYE_NAME + "移动会看起来会小些。)",
+           isLangJa ? "（移動すると、" + Define.DEFAULT_PLAYER_NAME + "が今までより小さく見えます）" : "(*" + Define.DEFAULT_PLAYER_NAME + "移动会看起来会小些。)",
 		delegate(bool result) {
 			if(result){
 				growManager.incrementPoolLv();

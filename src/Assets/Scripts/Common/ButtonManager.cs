@@ -56,7 +56,7 @@ public class ButtonManager : MonoBehaviour {
 			bool isLangJa = (Application.systemLanguage == SystemLanguage.Japanese);
 
 			DialogManager.Instance.SetLabel(Define.NORMAL_DIALOG_SELECT_TEXT_1, Define.NORMAL_DIALOG_SELECT_TEXT_2, Define.NORMAL_DIALOG_SELECT_TEXT_3);
-			DialogManager.Instance.ShowSelectDialog((isLangJa ? "現在の" + Define.DEFAULA_PLAYE_NAME + "とお別れして新しい" + Define.DEFAULA_PLAYE_NAME + "を育てます。本当によろしいですか？" : "你真的要和现在的" + Define.DEFAULA_PLAYE_NAME + "说再见然后再重新养一只吗？"),
+			DialogManager.Instance.ShowSelectDialog((isLangJa ? "現在の" + Define.DEFAULT_PLAYER_NAME + "とお別れして新しい" + Define.DEFAULT_PLAYER_NAME + "を育てます。本当によろしいですか？" : "你真的要和现在的" + Define.DEFAULT_PLAYER_NAME + "说再见然后再重新养一只吗？"),
 			delegate(bool result) {
 				//ステート状態を変えてプレイヤーをリセットする
 				if(result){

@@ -40,9 +40,9 @@ public class Define : MonoBehaviour
 	//共有文言
 	//
 	/// <summary>
-	/// The default ペン ギン.
+	/// The default player name.
 	/// </summary>
-	public static string DEFAULA_PLAYE_NAME = (Application.systemLanguage == SystemLanguage.Japanese) ? "ペンギン": "企鹅";
+	public static string DEFAULT_PLAYER_NAME = (Application.systemLanguage == SystemLanguage.Japanese) ? "ペンギン": "企鹅";
 	/// <summary>
 	/// The app title.
 	/// </summary>

@@ -83,7 +83,7 @@ public class Player : MonoBehaviour {
 	/// ペンギン名を取得する
 	/// </summary>
 	public string GetPlayerName(){
-		return PlayerPrefs.GetString(playerNameSaveKey, Define.DEFAULA_PLAYE_NAME);
+		return PlayerPrefs.GetString(playerNameSaveKey, Define.DEFAULT_PLAYER_NAME);
 	}
 	/// <summary>
 	/// エサを食べ終わったら次のエサを追いかける
