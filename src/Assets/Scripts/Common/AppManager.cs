@@ -216,7 +216,7 @@ public class AppManager : MonoBehaviour {
 			return;
 		});
 
-		waterManager.SetWaterCleen();
+		waterManager.SetWaterClean();
 		state = AppManager.STATE.NORMAL;
 	}
 	/// <summary>
@@ -278,10 +278,10 @@ public class AppManager : MonoBehaviour {
 	/// </summary>
 	private void _showDieDialog(){
 		//ペンギン名取得
-		string peppyName = playerClass.GetPlayerName ();
+		string playerName = playerClass.GetPlayerName ();
 		//天国に召されてしまいましたダイアログを表示する
 		DialogManager.Instance.SetLabel(Define.NORMAL_DIALOG_SELECT_TEXT_1, Define.NORMAL_DIALOG_SELECT_TEXT_2, Define.NORMAL_DIALOG_SELECT_TEXT_3);
-		DialogManager.Instance.ShowSubmitDialog((isLangJa ? peppyName + "は死んでしまいました……。\n新しい" + Define.DEFAULT_PLAYER_NAME + "を育てましょう。" : "你的" + peppyName + "死掉了。\n我们再养一只吧。")
+		DialogManager.Instance.ShowSubmitDialog((isLangJa ? playerName + "は死んでしまいました……。\n新しい" + Define.DEFAULT_PLAYER_NAME + "を育てましょう。" : "你的" + playerName + "死掉了。\n我们再养一只吧。")
 		,delegate(bool result) {
 			//ダイアログ表示後はリセットをかける
 			state = STATE.RESET;
@@ -312,9 +312,9 @@ public class AppManager : MonoBehaviour {
 			buttons.SetActive(true);
 
 			//ペンギン名取得
-			string peppyName = FindObjectOfType<Player>().GetPlayerName ();
+			string playerName = FindObjectOfType<Player>().GetPlayerName ();
 			string shareText = Define.SHARE_TEXT + "\n" + Define.SHARE_URL_TEXT;
-			shareText = shareText.Replace("[p1]", peppyName);
+			shareText = shareText.Replace("[p1]", playerName);
 			SocialConnector.Share(
 				shareText,
 				string.Empty,
@@ -345,7 +345,7 @@ public class AppManager : MonoBehaviour {
 	/// </summary>
 	private void _registerLocalNotifications(){
 		//ペンギン名取得
-		string peppyName = playerClass.GetPlayerName ();
+		string playerName = playerClass.GetPlayerName ();
 		//通知を全部クリアする
 		Notification.ResetAllLocalNotifications();
 
@@ -353,7 +353,7 @@ public class AppManager : MonoBehaviour {
 		//エサ欲しがり通知登録
 		double sec = foodManager.getHungryNoticeSeconds();
 		if(sec > 0){
-           string text = (isLangJa ? peppyName + "が餌を欲しがっています。" : peppyName + "想要吃东西了。" + "");
+           string text = (isLangJa ? playerName + "が餌を欲しがっています。" : playerName + "想要吃东西了。" + "");
 			Notification.RegisterLocalNotification(notificationIndex++, 
 				sec, 
 				text);
@@ -361,7 +361,7 @@ public class AppManager : MonoBehaviour {
 		//エサ欲しがりピンチ
 		sec = foodManager.getNearDeathHungryNoticeSeconds();
 		if(sec > 0){
-           string text = (isLangJa ? "急いで餌をあげてください！　" + peppyName + "が死んでしまいそうです！" : "快喂食！" + peppyName + "快死了！");
+           string text = (isLangJa ? "急いで餌をあげてください！　" + playerName + "が死んでしまいそうです！" : "快喂食！" + playerName + "快死了！");
 			Notification.RegisterLocalNotification(notificationIndex++, 
 				sec, 
 				text);
@@ -369,7 +369,7 @@ public class AppManager : MonoBehaviour {
 		//お水きたなりそう
 		sec = waterManager.getHalfWaterQualitySeconds();
 		if(sec > 0){
-           string text = (isLangJa ? peppyName + "が掃除してほしそうにしています。" : peppyName + "需要清洁了。" + "");
+           string text = (isLangJa ? playerName + "が掃除してほしそうにしています。" : playerName + "需要清洁了。" + "");
 			Notification.RegisterLocalNotification(notificationIndex++, 
 				sec, 
 				text);
@@ -377,7 +377,7 @@ public class AppManager : MonoBehaviour {
 		//お水きたなりそうピンチ
 		sec = waterManager.getNearDeathWaterQualitySeconds();
 		if(sec > 0){
-           string text = (isLangJa ? "急いで掃除してあげてください！　" + peppyName + "が死んでしまいそうです！" : "快清洁！" + peppyName + "快死了！");
+           string text = (isLangJa ? "急いで掃除してあげてください！　" + playerName + "が死んでしまいそうです！" : "快清洁！" + playerName + "快死了！");
 			Notification.RegisterLocalNotification(notificationIndex++, 
 				sec, 
 				text);

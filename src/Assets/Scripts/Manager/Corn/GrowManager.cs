@@ -70,10 +70,10 @@ public class GrowManager : MonoBehaviour {
 	public void updatePlayerSizeAndDispDialog(){
 		updatePlayerSizeOnly();
 		//ペンギン名取得
-		string peppyName = player.GetPlayerName();
+		string playerName = player.GetPlayerName();
 		int day = getDay() + 1;
 		DialogManager.Instance.SetLabel(Define.NORMAL_DIALOG_SELECT_TEXT_1, Define.NORMAL_DIALOG_SELECT_TEXT_2, Define.NORMAL_DIALOG_SELECT_TEXT_3);
-		DialogManager.Instance.ShowSubmitDialog((appManager.isLangJa ? peppyName + "が少し大きくなりました" : "你的" + peppyName + "长大了一些"),
+		DialogManager.Instance.ShowSubmitDialog((appManager.isLangJa ? playerName + "が少し大きくなりました" : "你的" + playerName + "长大了一些"),
 			(appManager.isLangJa ? "今日で" + day + "日目です。" : "今天是第" + day + "天。"),
 			delegate(bool result) {
 			return;
