@@ -119,14 +119,14 @@ namespace UnityEngine {
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color Lerp(Color a, Color b, float t) {
-			t = Mathf.Clamp(t, 0f, 1f);
+			t = Math.Clamp(t, 0f, 1f);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
 		public override string ToString() => $"RGBA({r:F2}, {g:F2}, {b:F2}, {a:F2})";
 	}
 
 	public static class Mathf {
-		public static float Clamp(float value, float min, float max) => Math.Min(Math.Max(value, min), max);
+		public static int Clamp(int value, int min, int max) => Math.Min(Math.Max(value, min), max);
 		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 	public static class Random {

@@ -293,7 +293,7 @@ public class AppManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="pauseStatus">If set to <c>true</c> pause status.</param>
 	void OnApplicationPause(bool pauseStatus){
-		Debug.Log (("OnApplicationPause:" + pauseStatus));
+		Debug.Log ("OnApplicationPause:" + pauseStatus);
 		//ポーズ呼び出されたらプッシュ通知を登録して終了
 		if (pauseStatus) {
 			//ローカル通知を登録する
@@ -353,7 +353,7 @@ public class AppManager : MonoBehaviour {
 		//エサ欲しがり通知登録
 		double sec = foodManager.getHungryNoticeSeconds();
 		if(sec > 0){
-           string text = (isLangJa ? playerName + "が餌を欲しがっています。" : playerName + "想要吃东西了。" + "");
+           string text = (isLangJa ? playerName + "が餌を欲しがっています。" : playerName + "想要吃东西了。");
 			Notification.RegisterLocalNotification(notificationIndex++, 
 				sec, 
 				text);
@@ -369,7 +369,7 @@ public class AppManager : MonoBehaviour {
 		//お水きたなりそう
 		sec = waterManager.getHalfWaterQualitySeconds();
 		if(sec > 0){
-           string text = (isLangJa ? playerName + "が掃除してほしそうにしています。" : playerName + "需要清洁了。" + "");
+           string text = (isLangJa ? playerName + "が掃除してほしそうにしています。" : playerName + "需要清洁了。");
 			Notification.RegisterLocalNotification(notificationIndex++, 
 				sec, 
 				text);

@@ -192,7 +192,7 @@ public class FoodManager : MonoBehaviour {
 	/// <param name="num">Number.</param>
 	/// </summary>
 	private void _setSavedHungryParam(int num){
-		num = (int)Mathf.Clamp(num, 0, 100);
+		num = Mathf.Clamp(num, 0, 100);
 		PlayerPrefs.SetInt(hungryParamSaveKey, num);
 		_updateLastHungryParamUpdateDateString();
 	}
