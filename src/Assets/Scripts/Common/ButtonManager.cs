@@ -23,7 +23,7 @@ public class ButtonManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ons the button input.
+	/// Handles the button input.
 	/// </summary>
 	/// <param name="buttonName">Button name.</param>
 	public void OnButtonInput(string buttonName){

@@ -24,15 +24,15 @@ public class Define : MonoBehaviour
 	//	ストアURL
 	//
 	/// <summary>
-	/// The IO s_ STOR e_ I.
+	/// The iOS store ID.
 	/// </summary>
 	public static string IOS_STORE_ID = "YOUR_IOS_APP_ID";
 	/// <summary>
-	/// The IO s_ STORE U.
+	/// The iOS store URL.
 	/// </summary>
 	public static string IOS_STORE_URL = (Application.systemLanguage == SystemLanguage.Japanese) ? "https://itunes.apple.com/jp/app/id" + IOS_STORE_ID  : "https://itunes.apple.com/app/id" + IOS_STORE_ID ;
 	/// <summary>
-	/// The AN_ STOR e_ U.
+	/// The Android store URL.
 	/// </summary>
 	public static string AN_STORE_URL = "https://play.google.com/store/apps/details?id=YOUR_ANDROID_PACKAGE_ID";
 
@@ -52,7 +52,7 @@ public class Define : MonoBehaviour
 	/// </summary>
 	public static string SHARE_TEXT = (Application.systemLanguage == SystemLanguage.Japanese)? "うちの[p1]がここまで大きくなりました。": "快来看我的[p1]";
 	/// <summary>
-	/// The share UR l_ TEXT.
+	/// The share URL text.
 	/// </summary>
 	public static string SHARE_URL_TEXT = "[iPhone] " +  IOS_STORE_URL + "\n[Android] " + AN_STORE_URL;
 

@@ -118,7 +118,7 @@ public class FoodManager : MonoBehaviour {
 	/// <summary>
 	/// エサが存在するか否か
 	/// </summary>
-	/// <returns><c>true</c>, if food exist was ised, <c>false</c> otherwise.</returns>
+	/// <returns><c>true</c>, if food exists, <c>false</c> otherwise.</returns>
 	public	bool IsFoodExist(){
 		return foodObjList.Count > 0;
 	}
@@ -214,18 +214,16 @@ public class FoodManager : MonoBehaviour {
 	/// <summary>
 	/// エサが空きそうな時間を返す
 	/// </summary>
-	/// <returns>The half water quality seconds.</returns>
+	/// <returns>The hungry notice seconds.</returns>
 	public	double	getHungryNoticeSeconds(){
 		int hungryParam = _getHungryParam();
 		int hungryRemain = hungryParam - 50;
-		double passedHalfSec = (_getDeathHungrySeconds() / 100.0) * hungryRemain;
-		return passedHalfSec;
+		return (_getDeathHungrySeconds() / 100.0) * hungryRemain;
 	}
 	public	double	getNearDeathHungryNoticeSeconds(){
 		int hungryParam = _getHungryParam();
 		int hungryRemain = hungryParam - 10;
-		double passedHalfSec = (_getDeathHungrySeconds() / 100.0) * hungryRemain;
-		return passedHalfSec;
+		return (_getDeathHungrySeconds() / 100.0) * hungryRemain;
 	}
 	/// <summary>
 	/// 腹ぺこ時間をリセットする
